@@ -275,4 +275,28 @@ namespace SAPFEWSELib
 		[DispId(32701)]
 		void ScrollToLeft();
 	}
+	// IDispatch's own IID: any dispatch object of the scripting engine casts to it; members are reached late-bound by DispId.
+	[ComImport()]
+	[Guid("00020400-0000-0000-C000-000000000046")]
+	[TypeLibType(TypeLibTypeFlags.FDispatchable)]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface GuiComponent
+	{
+	}
+	// IDispatch's own IID: any dispatch object of the scripting engine casts to it; members are reached late-bound by DispId.
+	[ComImport()]
+	[Guid("00020400-0000-0000-C000-000000000046")]
+	[TypeLibType(TypeLibTypeFlags.FDispatchable)]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface GuiCollection
+	{
+	}
+	// IDispatch's own IID: any dispatch object of the scripting engine casts to it; members are reached late-bound by DispId.
+	[ComImport()]
+	[Guid("00020400-0000-0000-C000-000000000046")]
+	[TypeLibType(TypeLibTypeFlags.FDispatchable)]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface GuiComponentCollection
+	{
+	}
 }

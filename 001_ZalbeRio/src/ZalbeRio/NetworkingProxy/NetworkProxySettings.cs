@@ -1,16 +1,22 @@
 using System.Net;
+using System.Text.Json.Serialization;
 namespace ZalbeRio.NetworkingProxy;
 
 public sealed class NetworkProxySettings
 {
+    [JsonInclude]
     public bool Enable { get; internal set; }
 
+    [JsonInclude]
     public NetworkProxyMode Mode { get; internal set; }
 
+    [JsonInclude]
     public HttpProxyOptions? HttpProxy { get; internal set; }
 
+    [JsonInclude]
     public string? NoProxy { get; internal set; }
 
+    [JsonInclude]
     public bool IgnoreCertificateErrors { get; internal set; }
 
     public static NetworkProxySettings DefaultSettings()

@@ -1,0 +1,8 @@
+namespace ZalbeRio.NetworkingProxy;
+
+public enum NetworkProxyMode
+{
+    SystemProxy,
+    HttpProxy,
+    NoProxy,
+}
