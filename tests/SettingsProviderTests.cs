@@ -22,7 +22,13 @@ public class SettingsProviderTests
         var proxy = JsonNode.Parse(File.ReadAllText(path))!["proxy"]!;
         Assert.Equal("none", (string?)proxy["mode"]);
         Assert.Equal(["c.test", "d.test"], proxy["no_proxy"]!.AsArray().Select(entry => (string?)entry));
-        Assert.Same(saved, NetworkProxySettingsProvider.GetSettings());
+
+        var handler = new HttpClientHandler();
+        NetworkProxy.Configure(handler);
+        NetworkProxySettingsProvider.SaveSettings(NetworkProxySettings.Create(NetworkProxyMode.HttpProxy, new HttpProxyOptions { Host = "proxy.test", Port = 70000 }, null));
+        Assert.Equal("http", (string?)JsonNode.Parse(File.ReadAllText(path))!["proxy"]!["mode"]);
+        Assert.Equal(NetworkProxyMode.SystemProxy, NetworkProxySettingsProvider.GetSettings().Mode);
+        TestProvider.WithSystemProxy(null, null, () => Assert.True(handler.Proxy!.IsBypassed(new Uri("http://example.test/"))));
     }
 
     [Fact]

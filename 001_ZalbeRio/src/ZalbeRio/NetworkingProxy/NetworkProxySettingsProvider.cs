@@ -56,8 +56,10 @@ public static class NetworkProxySettingsProvider
         lock (Lock)
         {
             // The file is written before the in-memory copy is replaced, so a write failure keeps
-            // the old settings. The saved settings are not normalized.
+            // the old settings. The file keeps the settings as given; memory and the shared proxy
+            // get them normalized, as Initialize does.
             WriteToPath(_settingsPath, settings);
+            settings = settings.Normalize();
             _settings = settings;
         }
 
