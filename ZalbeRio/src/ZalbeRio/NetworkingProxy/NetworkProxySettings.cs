@@ -74,7 +74,7 @@ public sealed class NetworkProxySettings
         }
         else if (mode is NetworkProxyMode.HttpProxy)
         {
-            if (HttpProxy is null || string.IsNullOrWhiteSpace(HttpProxy.Host) || HttpProxy.Port <= 0 || HttpProxy.Port > 65535)
+            if (HttpProxy is null || string.IsNullOrWhiteSpace(HttpProxy.Host) || HttpProxy.Port <= 0 || HttpProxy.Port > IPEndPoint.MaxPort)
             {
                 mode = NetworkProxyMode.SystemProxy;
             }
